@@ -24,7 +24,7 @@ namespace ReflectionIT.Behaviors
             _gameLoop.Interval = new TimeSpan(0, 0, 0, 0, 10);
             _gameLoop.Tick += new EventHandler(gameLoop_Tick);
             // The timer starts before the behavior is attached, so the tick handler also runs
-            // while there is no canvas.
+            // while there is no canvas; it then does nothing.
             _gameLoop.Start();
         }
 
@@ -79,6 +79,11 @@ namespace ReflectionIT.Behaviors
 
         private void gameLoop_Tick(object sender, EventArgs e)
         {
+            if (this.AssociatedObject == null)
+            {
+                return;
+            }
+
             foreach (var c in this.AssociatedObject.Children)
             {
                 SnowFlake snowflake = (SnowFlake)c;
