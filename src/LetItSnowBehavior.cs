@@ -41,6 +41,7 @@ namespace ReflectionIT.Behaviors
 
             // Stopping the timer first keeps a tick from updating children while they are cleared.
             _gameLoop.Stop();
+            this.AssociatedObject.SizeChanged -= new SizeChangedEventHandler(AssociatedObject_SizeChanged);
             this.AssociatedObject.Children.Clear();
         }
 
