@@ -24,9 +24,9 @@ namespace ReflectionIT.Behaviors
             _random = new Random(i);
             // Fall speed is between 1 and 3 units per tick.
             _snowflakeSpeed = 1 + _random.NextDouble() * 2;
-            // _k lies in [-π, 0) and is added to the sway angle each tick, so each flake sways at
+            // _swayStep lies in [-π, 0) and is added to the sway angle each tick, so each flake sways at
             // its own rate.
-            _k = -Math.PI + _random.NextDouble() * Math.PI;
+            _swayStep = -Math.PI + _random.NextDouble() * Math.PI;
 
             X = _random.Next((int)_screenWidth);
             Y = _random.Next((int)_screenHeight);
@@ -39,8 +39,8 @@ namespace ReflectionIT.Behaviors
             this.RenderTransform = new System.Windows.Media.ScaleTransform { ScaleX = s, ScaleY = s };
         }
 
-        private double _k;
-        private double _rad;
+        private double _swayStep;
+        private double _swayAngle;
         private Random _random;
         private double _screenHeight;
         private double _screenWidth;
@@ -51,10 +51,10 @@ namespace ReflectionIT.Behaviors
 
         public void Update()
         {
-            // _k is treated as degrees per tick and converted to radians; X then shifts by at most
+            // _swayStep is treated as degrees per tick and converted to radians; X then shifts by at most
             // one unit per tick.
-            _rad += _k / 180 * Math.PI;
-            X -= Math.Sin(_rad);
+            _swayAngle += _swayStep / 180 * Math.PI;
+            X -= Math.Sin(_swayAngle);
             Y += _snowflakeSpeed;
 
             // A flake that drifts past either side edge reappears at a random column at the top.
